@@ -117,6 +117,7 @@ namespace RobertModule
                 _client.Close();
                 _client = null;
             }
+            m_bConnected = false;
         }
         #endregion
 
@@ -174,8 +175,8 @@ namespace RobertModule
 
         public void GetCurrentPointInfo(ref int prg_id, ref int point_id)
         {
-            prg_id = 0;
-            point_id = 0;
+            prg_id = GetCurrentPrgID();
+            point_id = GetStartPointID();
         }
 
         #region 位置ｴﾚﾒﾝﾄ設定関係メソッド
@@ -319,6 +320,8 @@ namespace RobertModule
                 z = Convert.ToDouble(posZm);
                 r = Convert.ToDouble(posRm);
 
+                //度→弧度
+                r = r / (180 / Math.PI);
 
                 return true;
             }
@@ -356,7 +359,8 @@ namespace RobertModule
         /// <returns></returns>
         public void GetCorrectionData(int correction_id, ref double x, ref double y, ref double z)
         {
-            throw new Exception("Not implemented");
+            double r = 0;
+            GetPositionData(0, correction_id, ref x, ref y, ref z, ref r);
         }
 
         /// <summary>
