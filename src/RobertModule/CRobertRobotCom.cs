@@ -495,10 +495,17 @@ namespace RobertModule
             {
 
                 byte[] receiveBytes = new byte[255];
+                System.IO.MemoryStream receiveStream = new System.IO.MemoryStream();
 
-                int nRecLength = _network_stream.Read(receiveBytes, 0, 255);
+                //应答超过255字节时，读完已到达的全部应答
+                do
+                {
+                    int nRecLength = _network_stream.Read(receiveBytes, 0, 255);
+                    receiveStream.Write(receiveBytes, 0, nRecLength);
+                }
+                while (_network_stream.DataAvailable);
 
-                recMessage = enc.GetString(receiveBytes, 0, nRecLength);
+                recMessage = enc.GetString(receiveStream.ToArray());
 
                 showMessage(recMessage, 1);
 

@@ -106,7 +106,8 @@ namespace RobotController
                     long[] stored;
                     if (!points.TryGetValue(Convert.ToInt32(id), out stored))
                         stored = new long[4];
-                    return string.Format("Command=2;Error=0;X={0};Y={1};Z={2};U={3};V=0;W=0", stored[0], stored[1], stored[2], stored[3]);
+                    // CRobertRobotCom.cs のコメントにある応答形式（255 バイトを超える）
+                    return string.Format("Command=2;Error=0;X={0};Y={1};Z={2};U={3};V=0;W=0;TYPE=1;EX_CTL=0;ANGLE_F=0;ACC=0;SPD_TYPE=0;SPD=0;OVR=100;EX_TYPE2=0;EX_TOJ=0;EX_VOJ=0;EX_ACJ=0;ERROR_DETECT=0;BASE_J1=0;BASE_J2=0;BASE_J3=0;BASE_J4=0;BASE_J5=20009;BASE_J6=25100;ST_TRAVER=0;SPD_RATE1=5000;INC_MV1=20;TIMER=0;MAX_ACJ=0;ENCODER=0;FIG=0;HAND=0;R_TYPE=0;R2=0;R3=1;STRING=\"\"", stored[0], stored[1], stored[2], stored[3]);
                 case "3":
                     return "point_id=" + startPointID;
                 case "4":

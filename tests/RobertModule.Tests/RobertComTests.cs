@@ -82,6 +82,11 @@ namespace RobertModule.Tests
             double x, y, z;
             Assert.True(robert.getCurPos(out x, out y, out z));
             Assert.Equal(new[] { 12.5, -3, 100.25 }, new[] { x, y, z });
+
+            // 位置の応答は 255 バイトを超える: 残りが次の応答として読まれないこと
+            int prgID;
+            Assert.True(robert.getPrgID(out prgID));
+            Assert.Equal(PrgID, prgID);
         }
 
         [Fact]
