@@ -595,8 +595,8 @@ namespace RobertModule
                 return false;
             }
 
-            int toggle = Convert.ToInt32(szPort);
-            return CYaskawaRobotCom.Entity.Open(szHostIP, toggle);
+            int nPort = Convert.ToInt32(szPort);
+            return CYaskawaRobotCom.Entity.Open(szHostIP, nPort);
         }
 
         /// <summary>
