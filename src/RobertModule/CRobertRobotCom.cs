@@ -29,15 +29,15 @@ namespace RobertModule
         private string[] YaskawaBaseCommandList = new string[] { };
         private string[] YaskawaBaseCommandDescriptionList = new string[] { };
 
-        private static CYaskawaRobotCom my_property = null;
+        private static CYaskawaRobotCom _entity = null;
 
         public static CYaskawaRobotCom Entity
         {
             get
             {
-                if(my_property == null)
-                    my_property = new CYaskawaRobotCom();
-                return my_property;
+                if(_entity == null)
+                    _entity = new CYaskawaRobotCom();
+                return _entity;
             }
         }
 
