@@ -149,8 +149,7 @@ namespace RobertModule
             string str;
             int prgID = -1;
             message = string.Format("Command=4;point_id={0};X=0;Y=0;Z=0;R=0", 65535);
-            bool flag = !this.SendMessage(message, out str);
-            if (flag)
+            if (!this.SendMessage(message, out str))
             {
                 this.showMessage("获取程序号失败！", 0);
             }
