@@ -148,7 +148,7 @@ namespace RobertModule
             string message;
             string str;
             int prgID = -1;
-            message = string.Format("Command=4;point_id={0};X=0;Y=0;Z=0;R=0", 65535);
+            message = string.Format("Command=4;point_id={0};X=0;Y=0;Z=0;R=0", UInt16.MaxValue);
             if (!this.SendMessage(message, out str))
             {
                 this.showMessage("获取程序号失败！", 0);
@@ -376,7 +376,7 @@ namespace RobertModule
             string sendMsg;
             string recStr = "";
             //点ID：不要
-            sendMsg = string.Format("Command=2;point_id={0};X=0;Y=0;Z=0;R=0", 65535);
+            sendMsg = string.Format("Command=2;point_id={0};X=0;Y=0;Z=0;R=0", UInt16.MaxValue);
             try
             {
                 if (!SendMessage(sendMsg, out recStr))
