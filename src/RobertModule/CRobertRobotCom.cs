@@ -155,15 +155,15 @@ namespace RobertModule
             }
             try
             {
-                string[] bStr = str.Split(new char[]
+                string[] recStrArr = str.Split(new char[]
                 {
                     ';'
                 });
-                string[] cStr = bStr[0].Split(new char[]
+                string[] prgIDPair = recStrArr[0].Split(new char[]
                 {
                     '='
                 });
-                prgID = Convert.ToInt32(cStr[1]);
+                prgID = Convert.ToInt32(prgIDPair[1]);
             }
             catch
             {
@@ -218,15 +218,15 @@ namespace RobertModule
                     return false;
                 }
                 int result;
-                string[] strArray = recStr.Split(new char[]
+                string[] recStrArr = recStr.Split(new char[]
 				{
 					';'
 				});
-                string[] strArray2 = strArray[1].Split(new char[]
+                string[] resultPair = recStrArr[1].Split(new char[]
 				{
 					'='
 				});
-                result = Convert.ToInt16(strArray2[1]);
+                result = Convert.ToInt16(resultPair[1]);
                 if (result == 0)
                     return false;
                 else
@@ -286,24 +286,24 @@ namespace RobertModule
                 string[] recStrArr = recStr.Split(new char[] { ';' });
 
                 //Command的值
-                string[] strArray4 = recStrArr[0].Split(new char[] { '=' });
-                int command = Convert.ToInt32(strArray4[1]);
+                string[] commandPair = recStrArr[0].Split(new char[] { '=' });
+                int command = Convert.ToInt32(commandPair[1]);
 
                 //X的值
-                string[] strArray5 = recStrArr[2].Split(new char[] { '=' });
-                int posXum = Convert.ToInt32(strArray5[1]);
+                string[] xPair = recStrArr[2].Split(new char[] { '=' });
+                int posXum = Convert.ToInt32(xPair[1]);
 
                 //Y的值
-                string[] strArray6 = recStrArr[3].Split(new char[] { '=' });
-                int posYum = Convert.ToInt32(strArray6[1]);
+                string[] yPair = recStrArr[3].Split(new char[] { '=' });
+                int posYum = Convert.ToInt32(yPair[1]);
 
                 //Z的值
-                string[] strArray7 = recStrArr[4].Split(new char[] { '=' });
-                int posZum = Convert.ToInt32(strArray7[1]);
+                string[] zPair = recStrArr[4].Split(new char[] { '=' });
+                int posZum = Convert.ToInt32(zPair[1]);
 
                 //Rz的值
-                string[] strArray8 = recStrArr[5].Split(new char[] { '=' });
-                int posRad = Convert.ToInt32(strArray8[1]);
+                string[] rPair = recStrArr[5].Split(new char[] { '=' });
+                int posR = Convert.ToInt32(rPair[1]);
 
 
                 //mu→mm 单位变换
@@ -311,7 +311,7 @@ namespace RobertModule
                 decimal posYm = posYum / (decimal)1000;
                 decimal posZm = posZum / (decimal)1000;
 
-                decimal posRm = posRad / (decimal)10000;
+                decimal posRm = posR / (decimal)10000;
 
 
                 x = Convert.ToDouble(posXm);
@@ -389,24 +389,24 @@ namespace RobertModule
                 string[] recStrArr = recStr.Split(new char[] { ';' });
 
                 //Command的值
-                string[] strArray4 = recStrArr[0].Split(new char[] { '=' });
-                int command = Convert.ToInt32(strArray4[1]);
+                string[] commandPair = recStrArr[0].Split(new char[] { '=' });
+                int command = Convert.ToInt32(commandPair[1]);
 
                 //X的值
-                string[] strArray5 = recStrArr[2].Split(new char[] { '=' });
-                int posXum = Convert.ToInt32(strArray5[1]);
+                string[] xPair = recStrArr[2].Split(new char[] { '=' });
+                int posXum = Convert.ToInt32(xPair[1]);
 
                 //Y的值
-                string[] strArray6 = recStrArr[3].Split(new char[] { '=' });
-                int posYum = Convert.ToInt32(strArray6[1]);
+                string[] yPair = recStrArr[3].Split(new char[] { '=' });
+                int posYum = Convert.ToInt32(yPair[1]);
 
                 //Z的值
-                string[] strArray7 = recStrArr[4].Split(new char[] { '=' });
-                int posZum = Convert.ToInt32(strArray7[1]);
+                string[] zPair = recStrArr[4].Split(new char[] { '=' });
+                int posZum = Convert.ToInt32(zPair[1]);
 
                 //Rz的值
-                string[] strArray8 = recStrArr[5].Split(new char[] { '=' });
-                int posRad = Convert.ToInt32(strArray8[1]);
+                string[] rPair = recStrArr[5].Split(new char[] { '=' });
+                int posR = Convert.ToInt32(rPair[1]);
 
 
                 //mu→mm 单位变换
@@ -414,7 +414,7 @@ namespace RobertModule
                 decimal posYm = posYum / (decimal)1000;
                 decimal posZm = posZum / (decimal)1000;
 
-                decimal posRm = posRad / (decimal)10000;
+                decimal posRm = posR / (decimal)10000;
 
 
                 x = Convert.ToDouble(posXm);
@@ -451,9 +451,9 @@ namespace RobertModule
                     showMessage("获取点位ID失败！", 0);
                      return -1;
                 }
-                string[] strArray = recStr.Split(new char[] { ';' });
-                string[] strArray2 = strArray[0].Split(new char[] { '=' });
-                result = Convert.ToInt32(strArray2[1]);
+                string[] recStrArr = recStr.Split(new char[] { ';' });
+                string[] pointIDPair = recStrArr[0].Split(new char[] { '=' });
+                result = Convert.ToInt32(pointIDPair[1]);
        
                 
             }
